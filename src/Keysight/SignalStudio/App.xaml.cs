@@ -5,6 +5,7 @@ using System.Text;
 using System.Threading;
 using System.Windows;
 using Agilent.Brivivia.Wsl.UI.Dialogs;
+using Agilent.Brivivia.Wsl.UI.Interfaces;
 
 
 namespace Keysight.SignalStudio
@@ -31,8 +32,8 @@ namespace Keysight.SignalStudio
             EventWaitHandle eventWaitHandle = new EventWaitHandle(false, EventResetMode.ManualReset,
                 eventName, out wasSuccessful);
 
-            // Close, Splash and About are exclusive in this order; a close request only signals
-            // and never shows anything.
+            // Close, Splash, About and Help are exclusive in this order; a close request only
+            // signals and never shows anything.
             if (CommandLine.CloseEnabled)
             {
                 eventWaitHandle.Set();
@@ -78,6 +79,12 @@ namespace Keysight.SignalStudio
 
                 MainWindow window = new MainWindow();
                 StaticMethods.Show(process.MainWindowHandle, window);
+            }
+            else if (CommandLine.HelpEnabled)
+            {
+                // The usage text goes to the console of the process that started this helper.
+                CommandLine.EnableConsole();
+                Console.WriteLine(CommandLine.GetDescriptions());
             }
 
             // Every mode ends the helper here, so the MainWindow from StartupUri is never left

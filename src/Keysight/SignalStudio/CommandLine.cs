@@ -245,9 +245,8 @@ namespace Keysight.SignalStudio
             {
                 foreach (String text2 in s.SubArguments)
                 {
-                    // Splits on the first '=' or ':', but only the second piece is kept, so
-                    // "A=b:c" sets A to "b".
-                    String[] array = text2.Split(new char[] { '=', ':' });
+                    // Splits on the first '=' or ':' only, so "A=b:c" sets A to "b:c".
+                    String[] array = text2.Split(new char[] { '=', ':' }, 2);
                     if (array.Length > 1 && array[0].Length > 0)
                     {
                         string name = array[0];

@@ -21,6 +21,18 @@ namespace Agilent.Brivivia.Wsl.UI
             ValdiateConstructorArguments(displayName, navigateUri);
         }
 
+        /// <summary>
+        /// Initializes a new instance of the HyperlinkCommandViewModel class that has a tooltip;
+        /// its command opens the URI in the browser.
+        /// </summary>
+        public HyperlinkCommandViewModel(string displayName, string toolTip, Uri navigateUri)
+            : base(displayName, toolTip, new DelegateCommand<object>(notUsed => Navigate(navigateUri)))
+        {
+            ValdiateConstructorArguments(displayName, navigateUri);
+
+            this.NavigateUri = navigateUri;
+        }
+
         static void ValdiateConstructorArguments(string displayName, Uri navigateUri)
         {
             if (displayName == null)

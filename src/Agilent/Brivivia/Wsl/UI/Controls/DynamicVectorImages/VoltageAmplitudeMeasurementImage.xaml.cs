@@ -1,4 +1,3 @@
-using Agilent.Brivivia.Wsl.Measurement;
 using System.Windows.Controls;
 using System.Windows;
 

@@ -7,7 +7,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
     /// <summary>
     /// Interaction logic for BistraDark.xaml
     /// </summary>
-    public class BistraDark : Skin
+    public class BistraDark : Skin, System.Windows.Markup.IComponentConnector
     {
         private bool _contentLoaded;
 

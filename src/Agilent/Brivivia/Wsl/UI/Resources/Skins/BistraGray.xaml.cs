@@ -7,7 +7,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
     /// <summary>
     /// Interaction logic for BistraGray.xaml
     /// </summary>
-    public class BistraGray : Skin
+    public class BistraGray : Skin, System.Windows.Markup.IComponentConnector
     {
         private bool _contentLoaded;
 

@@ -7,7 +7,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
     /// <summary>
     /// Interaction logic for BistraLight.xaml
     /// </summary>
-    public class BistraLight : Skin
+    public class BistraLight : Skin, System.Windows.Markup.IComponentConnector
     {
         private bool _contentLoaded;
 

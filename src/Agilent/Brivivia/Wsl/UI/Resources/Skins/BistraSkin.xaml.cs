@@ -7,7 +7,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
     /// <summary>
     /// Interaction logic for BistraSkin.xaml
     /// </summary>
-    public class BistraSkin : Skin
+    public class BistraSkin : Skin, System.Windows.Markup.IComponentConnector
     {
         private bool _contentLoaded;
 

@@ -7,7 +7,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
     /// <summary>
     /// Interaction logic for ChromeSkinFragment.xaml
     /// </summary>
-    public class ChromeSkinFragment : Skin
+    public class ChromeSkinFragment : Skin, System.Windows.Markup.IComponentConnector
     {
         private bool _contentLoaded;
 

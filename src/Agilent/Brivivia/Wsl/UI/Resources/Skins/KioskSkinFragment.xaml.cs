@@ -7,7 +7,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
     /// <summary>
     /// Interaction logic for KioskSkinFragment.xaml
     /// </summary>
-    public class KioskSkinFragment : Skin
+    public class KioskSkinFragment : Skin, System.Windows.Markup.IComponentConnector
     {
         private bool _contentLoaded;
 

@@ -7,7 +7,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
     /// <summary>
     /// Interaction logic for Midnight.xaml
     /// </summary>
-    public class Midnight : Skin
+    public class Midnight : Skin, System.Windows.Markup.IComponentConnector
     {
         private bool _contentLoaded;
 

@@ -7,7 +7,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
     /// <summary>
     /// Interaction logic for Platinum.xaml
     /// </summary>
-    public class Platinum : Skin
+    public class Platinum : Skin, System.Windows.Markup.IComponentConnector
     {
         private bool _contentLoaded;
 

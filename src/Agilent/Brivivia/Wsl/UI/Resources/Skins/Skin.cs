@@ -37,8 +37,16 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
     /// known skin settings: thus adding or overriding the default to its own need. You may wish to visit the UX design goals 
     /// regarding this matter to obtain know how many and specificically which elements are designed to provide such behavior. For the most part these will be "coarse" level entities such as: colors, brushes, fonts, and of course images.
     /// </remarks>
-    public class Skin : ResourceDictionary
+    public class Skin : ResourceDictionary, System.Windows.Markup.IComponentConnector
     {
+        /// <summary>
+        /// A skin class re-declares IComponentConnector, so that its own public InitializeComponent,
+        /// which loads its XAML, is the one that <see cref="Initialize"/> calls; these do nothing.
+        /// </summary>
+        void System.Windows.Markup.IComponentConnector.InitializeComponent() { }
+
+        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) { }
+
         /// <summary>
         /// Initializes a new instance of the Skin class
         /// </summary>
@@ -156,7 +164,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
                         SkinMergeOrder.Any,
                         SkinCompatibility.Any,
                         SkinMiscRelationships.Any,
-                        SkinMatchingModes.TraverseMergeRelationships);
+                        SkinMatchingModes.Inclusive | SkinMatchingModes.TraverseMergeRelationships);
 
                 foreach (var pair in all)
                 {

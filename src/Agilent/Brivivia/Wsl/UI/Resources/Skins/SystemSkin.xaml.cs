@@ -7,7 +7,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
     /// <summary>
     /// Interaction logic for SystemSkin.xaml
     /// </summary>
-    public class SystemSkin : Skin
+    public class SystemSkin : Skin, System.Windows.Markup.IComponentConnector
     {
         private bool _contentLoaded;
 

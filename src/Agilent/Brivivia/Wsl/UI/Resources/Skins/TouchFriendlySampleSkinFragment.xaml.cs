@@ -9,7 +9,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
     /// Interaction logic for TouchFriendlySampleSkinFragment.xaml
     /// </summary>
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
-    public class TouchFriendlySampleSkinFragment : Skin
+    public class TouchFriendlySampleSkinFragment : Skin, System.Windows.Markup.IComponentConnector
     {
         private bool _contentLoaded;
 

@@ -9,7 +9,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
     /// Interaction logic for TouchOptimizedSampleSkinFragment.xaml
     /// </summary>
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
-    public class TouchOptimizedSampleSkinFragment : Skin
+    public class TouchOptimizedSampleSkinFragment : Skin, System.Windows.Markup.IComponentConnector
     {
         private bool _contentLoaded;
 
