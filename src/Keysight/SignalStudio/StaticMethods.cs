@@ -53,7 +53,7 @@ namespace Keysight.SignalStudio
             for (var index = 0; index < processesByName.Length; ++index)
             {
                 processIndexdName = index == 0 ? processName : processName + "#" + index;
-                var processId = new PerformanceCounter("Process", "ID Process", processIndexdName);
+                using var processId = new PerformanceCounter("Process", "ID Process", processIndexdName);
                 if ((int)processId.NextValue() == pid)
                 {
                     return processIndexdName;
@@ -66,7 +66,7 @@ namespace Keysight.SignalStudio
 
         private static Process FindPidFromIndexedProcessName(string indexedProcessName)
         {
-            var parentId = new PerformanceCounter("Process", "Creating Process ID", indexedProcessName);
+            using var parentId = new PerformanceCounter("Process", "Creating Process ID", indexedProcessName);
             // The creator's pid; throws if that process has already exited.
             return Process.GetProcessById((int)parentId.NextValue());
         }

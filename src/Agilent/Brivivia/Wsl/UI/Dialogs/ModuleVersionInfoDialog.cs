@@ -125,7 +125,8 @@ namespace Agilent.Brivivia.Wsl.UI.Dialogs
         {
             try
             {
-                foreach (ProcessModule module in Process.GetCurrentProcess().Modules)
+                using var process = Process.GetCurrentProcess();
+                foreach (ProcessModule module in process.Modules)
                 {
                     if (module != null)
                     {
@@ -224,9 +225,8 @@ namespace Agilent.Brivivia.Wsl.UI.Dialogs
 
         private static string FormatFileTimestamp(DateTime lastWriteDate)
         {
-            // Uses the current culture with 24-hour HH plus tt. A write at 14:05:09 shows as
-            // "14:05:09 PM".
-            var result = lastWriteDate.ToString("yyyy-MM-dd HH:mm:ss tt");
+            // 24-hour HH, so a write at 14:05:09 shows as "14:05:09".
+            var result = lastWriteDate.ToString("yyyy-MM-dd HH:mm:ss");
             return result;
         }
 

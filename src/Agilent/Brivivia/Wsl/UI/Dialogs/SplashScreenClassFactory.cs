@@ -45,7 +45,7 @@ namespace Agilent.Brivivia.Wsl.UI.Dialogs
             lock (mutex)
             {
                 SplashScreenWindowViewModel vm = null;
-                var ev = new AutoResetEvent(false);
+                using var ev = new AutoResetEvent(false);
                 // The splash window gets its own STA thread and dispatcher, so it keeps repainting
                 // while the calling thread is busy.
                 uiWindowThread = new Thread(() =>

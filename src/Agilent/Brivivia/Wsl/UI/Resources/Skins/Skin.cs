@@ -164,7 +164,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
                         SkinMergeOrder.Any,
                         SkinCompatibility.Any,
                         SkinMiscRelationships.Any,
-                        SkinMatchingModes.Inclusive | SkinMatchingModes.TraverseMergeRelationships);
+                        SkinMatchingModes.TraverseMergeRelationships);
 
                 foreach (var pair in all)
                 {
@@ -259,7 +259,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
                 // A setter passes only when the property is Window.WindowStyle and the value is
                 // WindowStyle.None.
                 if (setter.Property.Equals(Window.WindowStyleProperty) &&
-                    setter.Value.Equals(System.Windows.WindowStyle.None))
+                    System.Windows.WindowStyle.None.Equals(setter.Value))
                 {
                     return true;
                 }
@@ -474,13 +474,13 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
             foreach (var pair in this.SkinRelationships)
             {
                 // NonTraversable and TwoWay are not matching modes, so they are removed before
-                // HasSkinRelationship is called. If nothing is left, Inclusive is used so there is
-                // still a predicate to match on.
+                // HasSkinRelationship is called. If no matching mode is left, Inclusive is added so
+                // there is still a predicate to match on.
                 SkinMatchingModes validmode = mode &
                     ~SkinMatchingModes.NonTraversable &
                     ~SkinMatchingModes.TwoWay;
-                if (validmode == SkinMatchingModes.None) // some traverse mode must apply 
-                    validmode = SkinMatchingModes.Inclusive; // do a minimal 'any degree of separation'
+                if ((validmode & (SkinMatchingModes.Exclusive | SkinMatchingModes.Inclusive | SkinMatchingModes.Not | SkinMatchingModes.Any)) == SkinMatchingModes.None) // some match mode must apply 
+                    validmode |= SkinMatchingModes.Inclusive; // do a minimal 'any degree of separation'
 
                 // When traversing merge relationships, entries that are not merge-eligible
                 // (Incompatible, Denied or unrelated) are skipped completely.
@@ -490,8 +490,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
 
                 if (this.HasSkinRelationship(pair.Key, order, compatibility, misc, validmode))
                 {
-                    // Contains here compares the whole key and value pair, not just the key.
-                    if (!matching.Contains(pair))
+                    if (!matching.ContainsKey(pair.Key))
                         matching.Add(pair.Key, pair.Value);
                 }
             }
@@ -534,7 +533,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
 
                         foreach (var found in foundAll)
                         {
-                            if (!Matching.Contains(found))
+                            if (!Matching.ContainsKey(found.Key))
                                 Matching.Add(found.Key, found.Value);
                         }
                     }
