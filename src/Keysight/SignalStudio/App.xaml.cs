@@ -26,11 +26,11 @@ namespace Keysight.SignalStudio
 
             CommandLine.ProcessArgs(e.Args);
 
-            bool wasSuccessful;
-            // wasSuccessful is false when another process already created the event, e.g. the main
+            bool createdNew;
+            // createdNew is false when another process already created the event, e.g. the main
             // application or a close request that arrived first.
             EventWaitHandle eventWaitHandle = new EventWaitHandle(false, EventResetMode.ManualReset,
-                eventName, out wasSuccessful);
+                eventName, out createdNew);
 
             // Close, Splash, About and Help are exclusive in this order; a close request only
             // signals and never shows anything.
@@ -42,7 +42,7 @@ namespace Keysight.SignalStudio
             {
                 // An event that already existed may already be set, so it is set here to make the
                 // wait below return at once.
-                if (!wasSuccessful)
+                if (!createdNew)
                 {
                     eventWaitHandle.Set();
                 }

@@ -25,9 +25,9 @@ namespace Keysight.SignalStudio
 
             this.Value = RetrieveLinkerTimestamp(filePath);
 
-            var euCulture = new CultureInfo("en-US", false);
+            var usCulture = new CultureInfo("en-US", false);
             // "y" with en-US gives month and year, e.g. "March 2014", whatever the user's culture.
-            this.MonthAndYear = Value.ToString("y", euCulture.DateTimeFormat);
+            this.MonthAndYear = Value.ToString("y", usCulture.DateTimeFormat);
         }
 
         /// Borrowed from the internet: but then modified to UTC timestamps.

@@ -240,24 +240,24 @@ namespace Keysight.SignalStudio
 
             // Matching on Text means two switches with the same argument text resolve to the first
             // found.
-            ArgumentInfo s = dict.Values.FirstOrDefault(x => x.Text == text);
-            if (s != null)
+            ArgumentInfo argumentInfo = dict.Values.FirstOrDefault(x => x.Text == text);
+            if (argumentInfo != null)
             {
-                foreach (String text2 in s.SubArguments)
+                foreach (String subArgument in argumentInfo.SubArguments)
                 {
                     // Splits on the first '=' or ':' only, so "A=b:c" sets A to "b:c".
-                    String[] array = text2.Split(new char[] { '=', ':' }, 2);
+                    String[] array = subArgument.Split(new char[] { '=', ':' }, 2);
                     if (array.Length > 1 && array[0].Length > 0)
                     {
                         string name = array[0];
-                        string text3 = ProcessEscapes(array[1]);
+                        string value = ProcessEscapes(array[1]);
 
                         PropertyInfo pi = typeof(T).GetProperty(name);
                         if (pi != null)
                         {
                             // Only string properties can take this value; others make SetValue
                             // throw.
-                            pi.SetValue(t, text3, null);
+                            pi.SetValue(t, value, null);
                         }
                     }
                 }

@@ -38,13 +38,13 @@ namespace Keysight.SignalStudio
             //Program name
             string applicationName = info.ApplicationName.Return("N7699C Signal Studio");
             string copyright = info.CopyrightDates.Return(buildDate.Value.Year.ToString());
-            Uri expressionXaml = new Uri("pack://application:,,,/Resources/Images/AboutBox.jpg");
+            Uri imageUri = new Uri("pack://application:,,,/Resources/Images/AboutBox.jpg");
             string version = info.Version.Return(this.GetType().Assembly.GetName().Version.ToString());
             string versionDate = info.VersionDate.Return(string.Empty);
             string releaseDate = info.ReleaseDate.Return(buildDate.MonthAndYear);
 
             var aboutBox = new Agilent.Brivivia.Wsl.UI.Dialogs.AboutBox(applicationName, "Version: " + version,
-                copyright, expressionXaml);
+                copyright, imageUri);
             aboutBox.ApplicationNameSubtitle = info.ApplicationNameSubtitle.Return("for Signal Generator");
             aboutBox.YearUpdate = info.YearUpdate.Return(buildDate.Value.Year.ToString());
             // Version date goes into the license-information slot, and only when one is set.

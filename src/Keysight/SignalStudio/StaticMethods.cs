@@ -48,20 +48,20 @@ namespace Keysight.SignalStudio
         {
             var processName = Process.GetProcessById(pid).ProcessName;
             var processesByName = Process.GetProcessesByName(processName);
-            string processIndexdName = null;
+            string processIndexedName = null;
 
             for (var index = 0; index < processesByName.Length; ++index)
             {
-                processIndexdName = index == 0 ? processName : processName + "#" + index;
-                using var processId = new PerformanceCounter("Process", "ID Process", processIndexdName);
+                processIndexedName = index == 0 ? processName : processName + "#" + index;
+                using var processId = new PerformanceCounter("Process", "ID Process", processIndexedName);
                 if ((int)processId.NextValue() == pid)
                 {
-                    return processIndexdName;
+                    return processIndexedName;
                 }
             }
 
             // If no counter matches, the last indexed name tried is returned.
-            return processIndexdName;
+            return processIndexedName;
         }
 
         private static Process FindPidFromIndexedProcessName(string indexedProcessName)
@@ -84,8 +84,8 @@ namespace Keysight.SignalStudio
         {
             foreach (PropertyInfo pi in info.GetType().GetProperties())
             {
-                var info2 = pi.GetValue(info, null) as String;
-                if (String.IsNullOrEmpty(info2))
+                var currentValue = pi.GetValue(info, null) as String;
+                if (String.IsNullOrEmpty(currentValue))
                 {
                     var value = ConfigurationManager.AppSettings[pi.Name];
                     if (value != null)
