@@ -20,7 +20,7 @@ namespace Agilent.Brivivia.Wsl.UI
         {
             // The chained constructor has already validated and assigned by this point, so a null
             // argument throws there first.
-            ValdiateConstructorArguments(displayName, command);
+            ValidateConstructorArguments(displayName, command);
         }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace Agilent.Brivivia.Wsl.UI
         {
             // Throws before any property is set, so a rejected instance never raises property
             // change notifications.
-            ValdiateConstructorArguments(displayName, command);
+            ValidateConstructorArguments(displayName, command);
 
             this.DisplayName = displayName;
             // A blank or whitespace tooltip is stored as null, so " " shows no tooltip. The setter
@@ -39,7 +39,7 @@ namespace Agilent.Brivivia.Wsl.UI
             this.Command = command;
         }
 
-        static void ValdiateConstructorArguments(string displayName, ICommand command)
+        static void ValidateConstructorArguments(string displayName, ICommand command)
         {
             if (displayName == null)
                 throw new ArgumentNullException("displayName");

@@ -18,7 +18,7 @@ namespace Agilent.Brivivia.Wsl.UI
         {
             // Runs after the chained constructor, so null checks here happen only once that
             // constructor has finished.
-            ValdiateConstructorArguments(displayName, navigateUri);
+            ValidateConstructorArguments(displayName, navigateUri);
         }
 
         /// <summary>
@@ -28,12 +28,12 @@ namespace Agilent.Brivivia.Wsl.UI
         public HyperlinkCommandViewModel(string displayName, string toolTip, Uri navigateUri)
             : base(displayName, toolTip, new DelegateCommand<object>(notUsed => Navigate(navigateUri)))
         {
-            ValdiateConstructorArguments(displayName, navigateUri);
+            ValidateConstructorArguments(displayName, navigateUri);
 
             this.NavigateUri = navigateUri;
         }
 
-        static void ValdiateConstructorArguments(string displayName, Uri navigateUri)
+        static void ValidateConstructorArguments(string displayName, Uri navigateUri)
         {
             if (displayName == null)
                 throw new ArgumentNullException("displayName");

@@ -61,8 +61,7 @@ namespace Agilent.Brivivia.Wsl.UI.Dialogs
         protected override Size MeasureOverride(Size availableSize)
         {
             SetOptionsListBoxMaxHeight();
-            var size = base.MeasureOverride(availableSize);
-            return size;
+            return base.MeasureOverride(availableSize);
         }
 
         private void ItemContainerGenerator_StatusChanged(object sender, EventArgs e)
@@ -128,7 +127,7 @@ namespace Agilent.Brivivia.Wsl.UI.Dialogs
             }
 
             var hyperlink = e.Source as Hyperlink;
-            if (hyperlink == default(Hyperlink))
+            if (hyperlink == null)
             {
                 Trace.WriteLine("Expected type HyperLink, got " + e.Source.GetType().FullName);
                 return;

@@ -226,8 +226,7 @@ namespace Agilent.Brivivia.Wsl.UI.Dialogs
         private static string FormatFileTimestamp(DateTime lastWriteDate)
         {
             // 24-hour HH, so a write at 14:05:09 shows as "14:05:09".
-            var result = lastWriteDate.ToString("yyyy-MM-dd HH:mm:ss");
-            return result;
+            return lastWriteDate.ToString("yyyy-MM-dd HH:mm:ss");
         }
 
         private void CopyModuleInfoToClipboard(object notUsed)

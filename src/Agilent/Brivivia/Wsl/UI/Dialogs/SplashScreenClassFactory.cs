@@ -25,9 +25,7 @@ namespace Agilent.Brivivia.Wsl.UI.Dialogs
         /// <exception cref="InvalidOperationException">A new instance of type <paramref name="contentType"/> must be created.</exception>
         public static ISplashScreen CreateSplashScreen(Type contentType, string productName, string copyrightDate)
         {
-            var creationOptions = (SplashScreenCreationOptions)null;
-
-            return CreateSplashScreen(contentType, productName, copyrightDate, creationOptions);
+            return CreateSplashScreen(contentType, productName, copyrightDate, null);
         }
 
         /// <summary>Creates a <see cref="ISplashScreen" /> instance.</summary>

@@ -51,13 +51,13 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
         /// Initializes a new instance of the Skin class
         /// </summary>
         /// <param name="name">Name of the skin. This is a unique identifier</param>
-        /// <param name="type">The skin category settings: allows QA software to mocify this value and allows the skin author
+        /// <param name="category">The skin category settings: allows QA software to mocify this value and allows the skin author
         /// to initialize this type in their own style/skin dictionary 
         /// </param>
-        public Skin(string name, SkinCategories type)
+        public Skin(string name, SkinCategories category)
         {
             this.Name = name;
-            this.Category = type;
+            this.Category = category;
 
             // The reference count starts at zero, and Merge and Unmerge change it. Zero means the
             // skin is not in the application dictionary.
@@ -508,8 +508,8 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
         /// <param name="compatibility"></param>
         /// <param name="misc"></param>
         /// <param name="mode"></param>
-        /// <param name="Matching"></param>
-        private void FindMatchingSkinRelationshipsByTraversingRelationshipsTree(SkinMergeOrder order, SkinCompatibility compatibility, SkinMiscRelationships misc, SkinMatchingModes mode, ref Dictionary<Type, Tuple<SkinMergeOrder, SkinCompatibility, SkinMiscRelationships>> Matching)
+        /// <param name="matching"></param>
+        private void FindMatchingSkinRelationshipsByTraversingRelationshipsTree(SkinMergeOrder order, SkinCompatibility compatibility, SkinMiscRelationships misc, SkinMatchingModes mode, ref Dictionary<Type, Tuple<SkinMergeOrder, SkinCompatibility, SkinMiscRelationships>> matching)
         {
             foreach (var pair in this.SkinRelationships)
             {
@@ -533,8 +533,8 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
 
                         foreach (var found in foundAll)
                         {
-                            if (!Matching.ContainsKey(found.Key))
-                                Matching.Add(found.Key, found.Value);
+                            if (!matching.ContainsKey(found.Key))
+                                matching.Add(found.Key, found.Value);
                         }
                     }
                 }
@@ -602,22 +602,22 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
 
             if (this.SkinRelationships.ContainsKey(skin))
             {
-                Tuple<SkinMergeOrder, SkinCompatibility, SkinMiscRelationships> _skinInfo = this.SkinRelationships[skin];
+                Tuple<SkinMergeOrder, SkinCompatibility, SkinMiscRelationships> skinInfo = this.SkinRelationships[skin];
                 // Order and compatibility are always compared by equality, with Any as a wildcard.
                 // The mode changes only the misc test: equality for Exclusive, all requested bits
                 // for Inclusive, or any shared bit for Any.
                 if (mode.HasFlag(SkinMatchingModes.Exclusive))
-                    match = (order == SkinMergeOrder.Any || _skinInfo.Item1 == order) &&
-                           (compatibility == SkinCompatibility.Any || _skinInfo.Item2 == compatibility) &&
-                           (misc == SkinMiscRelationships.Any || _skinInfo.Item3 == misc);
+                    match = (order == SkinMergeOrder.Any || skinInfo.Item1 == order) &&
+                           (compatibility == SkinCompatibility.Any || skinInfo.Item2 == compatibility) &&
+                           (misc == SkinMiscRelationships.Any || skinInfo.Item3 == misc);
                 else if (mode.HasFlag(SkinMatchingModes.Inclusive))
-                    match = (order == SkinMergeOrder.Any || _skinInfo.Item1 == order) &&
-                           (compatibility == SkinCompatibility.Any || _skinInfo.Item2 == compatibility) &&
-                           (misc == SkinMiscRelationships.Any || _skinInfo.Item3.HasFlag(misc));
+                    match = (order == SkinMergeOrder.Any || skinInfo.Item1 == order) &&
+                           (compatibility == SkinCompatibility.Any || skinInfo.Item2 == compatibility) &&
+                           (misc == SkinMiscRelationships.Any || skinInfo.Item3.HasFlag(misc));
                 else if (mode.HasFlag(SkinMatchingModes.Any))
-                    match = (order == SkinMergeOrder.Any || _skinInfo.Item1 == order) &&
-                           (compatibility == SkinCompatibility.Any || _skinInfo.Item2 == compatibility) &&
-                           (misc == SkinMiscRelationships.Any || (_skinInfo.Item3 & misc) != 0);
+                    match = (order == SkinMergeOrder.Any || skinInfo.Item1 == order) &&
+                           (compatibility == SkinCompatibility.Any || skinInfo.Item2 == compatibility) &&
+                           (misc == SkinMiscRelationships.Any || (skinInfo.Item3 & misc) != 0);
                 
 
                 if (match)
@@ -1119,7 +1119,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
                 return SkinMergeStatus.Canceled;
 
             // Ref count the unmerging
-            if ((this._mergecount = this._mergecount - 1) <= 0)
+            if (--this._mergecount <= 0)
             {
                 // A failed removal is only traced, and Unmerge still reports Success. Callers that
                 // need the real outcome have to call ForceRemoveFromApplicationDictionary
@@ -1146,7 +1146,7 @@ namespace Agilent.Brivivia.Wsl.UI.Resources.Skins
             Array enumarray = Enum.GetValues(typeof(SkinMergeOrder));
             // Enum.GetValues returns a fresh array, so reversing it in place touches no shared
             // state.
-            Array.Reverse((Array)enumarray);
+            Array.Reverse(enumarray);
 
             foreach (SkinMergeOrder value in enumarray)
             {
