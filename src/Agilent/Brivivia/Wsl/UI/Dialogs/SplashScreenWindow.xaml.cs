@@ -28,9 +28,9 @@ namespace Agilent.Brivivia.Wsl.UI.Dialogs
         private void StatusWindow_TextChanged(object sender, TextChangedEventArgs e)
         {
             // Scroll the status window to the end of each text change
-            if (this.DataContext is SplashScreenWindowViewModel)
+            if (this.DataContext is SplashScreenWindowViewModel viewModel)
             {
-                ((SplashScreenWindowViewModel)this.DataContext).ScrollStatusWindow();
+                viewModel.ScrollStatusWindow();
             }
         }
 
